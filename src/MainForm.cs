@@ -49,6 +49,8 @@ namespace PMessagesViewer
             // Subscribed before the first apply, so every later configuration change re-runs it.
             this.Config.OnUpdate += new UpdateHandler(applyConfigurations);
             this.applyConfigurations(this.Config, new EventArgs());
+            foreach (String path in this.StartupFiles ?? new String[0])
+                this.openFile(path);
         }
 
         # region Events
@@ -437,7 +439,7 @@ namespace PMessagesViewer
             CsvReader csv_reader;
             // CSV text is decoded with the default forum's encoding. _currentEncoding is left as
             // the last XML file set it.
-            file_reader = new StreamReader(filePath, Encoding.GetEncoding(this.Config.GetDefaultForum().Text_Encoding));
+            file_reader = new StreamReader(filePath, Encoding.GetEncoding((this.Config.GetDefaultForum() ?? Configurations.GetInstantForum()).Text_Encoding));
             csv_reader = new CsvReader(file_reader);
             csv_reader.Configuration.RegisterClassMap<PMessageMap>();
             PMessage[] records;
@@ -568,6 +570,7 @@ namespace PMessagesViewer
                 grid.BackgroundColor = SystemColors.Control;
                 grid.BorderStyle = BorderStyle.None;
                 grid.RowStateChanged += new DataGridViewRowStateChangedEventHandler(this.dgv_RowStateChanged);
+                grid.CellClick += new DataGridViewCellEventHandler(this.dgv_CellClick);
                 // Columns are generated when DataSource is set, so the header and visibility
                 // changes must come after this line. Their indexes follow PMessage's property
                 // order.

@@ -66,9 +66,9 @@ namespace PMessagesViewer
         }
     }
 
-    class PMessageMap : CsvClassMap<PMessage>
+    class PMessageMap : ClassMap<PMessage>
     {
-        public override void CreateMap()
+        public PMessageMap()
         {
             Map(PMessage => PMessage.DateStamp).Name("التاريخ");
             Map(PMessage => PMessage.Title).Name("العنوان");

@@ -51,12 +51,816 @@ namespace PMessagesViewer.Resources {
         }
         
         /// <summary>
+        ///   Looks up the localized about text.
+        /// </summary>
+        internal static string app_about_text {
+            get {
+                return ResourceManager.GetString("app_about_text", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up the localized copyright text.
+        /// </summary>
+        internal static string app_copyright {
+            get {
+                return ResourceManager.GetString("app_copyright", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to برنامج لفتح وقراءة رسائل أعضاء الخصوصية في منتداك بدون متصفح.
+        /// </summary>
+        internal static string app_description {
+            get {
+                return ResourceManager.GetString("app_description", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to rtr.
+        /// </summary>
+        internal static string app_dir {
+            get {
+                return ResourceManager.GetString("app_dir", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to قارئ الرسائل الخاصة للمنتديات.
+        /// </summary>
+        internal static string app_title {
+            get {
+                return ResourceManager.GetString("app_title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to رسالة.
+        /// </summary>
+        internal static string app_view_message_form_text {
+            get {
+                return ResourceManager.GetString("app_view_message_form_text", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to رمز برمجي.
+        /// </summary>
+        internal static string bbcode_text_code {
+            get {
+                return ResourceManager.GetString("bbcode_text_code", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to قام بوضع الموضوع الأصلي.
+        /// </summary>
+        internal static string bbcode_text_original_post_by {
+            get {
+                return ResourceManager.GetString("bbcode_text_original_post_by", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to رمز PHP.
+        /// </summary>
+        internal static string bbcode_text_php_code {
+            get {
+                return ResourceManager.GetString("bbcode_text_php_code", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to إقتباس.
+        /// </summary>
+        internal static string bbcode_text_quote {
+            get {
+                return ResourceManager.GetString("bbcode_text_quote", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to هالتموضع.
+        /// </summary>
+        internal static string bbcode_text_spoiler {
+            get {
+                return ResourceManager.GetString("bbcode_text_spoiler", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Each message has a view link, &lt;term&gt;clicking here&lt;/term&gt; to see the original post..
+        /// </summary>
+        internal static string bbcode_text_view_post {
+            get {
+                return ResourceManager.GetString("bbcode_text_view_post", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to عودة.
+        /// </summary>
+        internal static string btn_abort {
+            get {
+                return ResourceManager.GetString("btn_abort", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to تطبيق.
+        /// </summary>
+        internal static string btn_apply {
+            get {
+                return ResourceManager.GetString("btn_apply", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to إلغاء.
+        /// </summary>
+        internal static string btn_cancel {
+            get {
+                return ResourceManager.GetString("btn_cancel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to تحميل.
+        /// </summary>
+        internal static string btn_download {
+            get {
+                return ResourceManager.GetString("btn_download", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to حسناً.
+        /// </summary>
+        internal static string btn_ok {
+            get {
+                return ResourceManager.GetString("btn_ok", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Failed to reset to default settings.
+        /// </summary>
+        internal static string err_7x00500 {
+            get {
+                return ResourceManager.GetString("err_7x00500", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Failed to delete temporay diretory.
+        ///
+        ///{0}.
+        /// </summary>
+        internal static string err_7x00501 {
+            get {
+                return ResourceManager.GetString("err_7x00501", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Couldnt reset settings.
+        /// </summary>
+        internal static string err_7x00502 {
+            get {
+                return ResourceManager.GetString("err_7x00502", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Please choose a different file.
+        ///
+        ///File Path = &quot;{0}&quot;.
+        /// </summary>
+        internal static string err_7x00503 {
+            get {
+                return ResourceManager.GetString("err_7x00503", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to فشل تحميل الملف الرئيسي.
+        ///
+        ///انسخ ملفات البرنامج إلى قرص آخر، قد يكون تقوم بفتح الملف من قرص مدمج مضغوط.
+        ///
+        ///{0}.
+        /// </summary>
+        internal static string err_7x00504 {
+            get {
+                return ResourceManager.GetString("err_7x00504", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to عذراً حاول مرة أخرى بعد فترة قصيرة.
+        /// </summary>
+        internal static string err_7x00505 {
+            get {
+                return ResourceManager.GetString("err_7x00505", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Failed to load boilerplate file.
+        ///
+        ///The application has become unusable, please reinstall.
+        ///
+        ///{0}.
+        /// </summary>
+        internal static string err_7x00506 {
+            get {
+                return ResourceManager.GetString("err_7x00506", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to حدث خطأ أثناء إنشاء الملف المصدر .
+        ///
+        ///{0}.
+        /// </summary>
+        internal static string err_7x00507 {
+            get {
+                return ResourceManager.GetString("err_7x00507", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up the localized error text err_7x00508.
+        /// </summary>
+        internal static string err_7x00508 {
+            get {
+                return ResourceManager.GetString("err_7x00508", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Error opening message.
+        ///
+        ///The message might have been deleted or not sent to you.
+        /// </summary>
+        internal static string err_7x00509 {
+            get {
+                return ResourceManager.GetString("err_7x00509", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to تعذر مسح الملفات المؤقتة .
+        ///
+        ///{0}.
+        /// </summary>
+        internal static string err_7x00510 {
+            get {
+                return ResourceManager.GetString("err_7x00510", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Couldnt save settings.
+        /// </summary>
+        internal static string err_7x00511 {
+            get {
+                return ResourceManager.GetString("err_7x00511", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to IO error with windows explorer.
+        /// </summary>
+        internal static string err_7x00512 {
+            get {
+                return ResourceManager.GetString("err_7x00512", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to عذراً فشل تعديل رابط التحميل، قد يكون السبب عدم توافق النسخة أو أن قالب منتداك قد تغير..
+        /// </summary>
+        internal static string err_7x00513 {
+            get {
+                return ResourceManager.GetString("err_7x00513", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Encountered error decompressing files.
+        ///
+        ///The current release is corrupted, please re-download the release from &lt;url&gt;github&lt;/url&gt;.
+        /// </summary>
+        internal static string err_7x00514 {
+            get {
+                return ResourceManager.GetString("err_7x00514", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to فشل إستعادة الرسالة الرئيسية.
+        ///
+        ///{0}.
+        /// </summary>
+        internal static string err_7x20030 {
+            get {
+                return ResourceManager.GetString("err_7x20030", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to فشل تحضير نظام المساعدات.
+        ///
+        ///{0}.
+        /// </summary>
+        internal static string err_7x20031 {
+            get {
+                return ResourceManager.GetString("err_7x20031", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Failed to load configurations.
+        ///
+        ///{0}.
+        /// </summary>
+        internal static string err_7x20032 {
+            get {
+                return ResourceManager.GetString("err_7x20032", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to فشل تحميل الملفات اللازمة لتحميل الرموز.
+        ///
+        ///{0}.
+        /// </summary>
+        internal static string err_7x20033 {
+            get {
+                return ResourceManager.GetString("err_7x20033", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to عذراً حدث خطأ غير معروف أثناء تقدم العملية..
+        /// </summary>
+        internal static string err_7x30000 {
+            get {
+                return ResourceManager.GetString("err_7x30000", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to إسم المنتدى المكرر في قاعدة البيانات..
+        /// </summary>
+        internal static string err_7x40020 {
+            get {
+                return ResourceManager.GetString("err_7x40020", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to رابط المنتدى المكرر في قاعدة البيانات. قد يكون أصابك خلل في نظام ال xml.
+        ///للمساعدة راجع المعلومات في &lt;url&gt;المساعدة&lt;/url&gt;..
+        /// </summary>
+        internal static string err_7x40021 {
+            get {
+                return ResourceManager.GetString("err_7x40021", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Selected forum does not exists.
+        ///
+        ///Please select another.
+        /// </summary>
+        internal static string err_7x40022 {
+            get {
+                return ResourceManager.GetString("err_7x40022", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Multiple forum selection, please do not select multiple forums.
+        /// </summary>
+        internal static string err_7x40023 {
+            get {
+                return ResourceManager.GetString("err_7x40023", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to إسم مكرر.
+        /// </summary>
+        internal static string err_7x40024 {
+            get {
+                return ResourceManager.GetString("err_7x40024", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to إسم يحتوي أحرف غير مسموح بها (&#9;&#xA;&quot;&#92;&#47;:&#42;&#63;&lt;&gt;&#124;).
+        /// </summary>
+        internal static string err_7x40025 {
+            get {
+                return ResourceManager.GetString("err_7x40025", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Failed to access file or directory.
+        ///
+        ///Another process is using the file(s).
+        /// </summary>
+        internal static string err_7x40026 {
+            get {
+                return ResourceManager.GetString("err_7x40026", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Failed to move selected files.
+        ///
+        ///Insufficient disk space.
+        /// </summary>
+        internal static string err_7x40027 {
+            get {
+                return ResourceManager.GetString("err_7x40027", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Failed to rename the file or directory.
+        ///
+        ///A file or directory with the same name already exists..
+        /// </summary>
+        internal static string err_7x40028 {
+            get {
+                return ResourceManager.GetString("err_7x40028", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Could not rename with the name specified.
+        ///
+        ///A different file by this name already exists..
+        /// </summary>
+        internal static string err_7x40029 {
+            get {
+                return ResourceManager.GetString("err_7x40029", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to جاري التحميل.
+        /// </summary>
+        internal static string lbl_downloading {
+            get {
+                return ResourceManager.GetString("lbl_downloading", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to أدخل بيانات التثبيت .
+        /// </summary>
+        internal static string lbl_forum {
+            get {
+                return ResourceManager.GetString("lbl_forum", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to لغة واجهة المستخدم:.
+        /// </summary>
+        internal static string lbl_language {
+            get {
+                return ResourceManager.GetString("lbl_language", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to قائمة الرموز .
+        /// </summary>
+        internal static string lbl_smilies {
+            get {
+                return ResourceManager.GetString("lbl_smilies", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to الخيارات.
+        /// </summary>
+        internal static string menu_item_about {
+            get {
+                return ResourceManager.GetString("menu_item_about", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to مسح.
+        /// </summary>
+        internal static string menu_item_clear_recent {
+            get {
+                return ResourceManager.GetString("menu_item_clear_recent", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to اغلاق الموضوع الحالي.
+        /// </summary>
+        internal static string menu_item_close_tab {
+            get {
+                return ResourceManager.GetString("menu_item_close_tab", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to خروج.
+        /// </summary>
+        internal static string menu_item_exit {
+            get {
+                return ResourceManager.GetString("menu_item_exit", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to ملف.
+        /// </summary>
+        internal static string menu_item_file {
+            get {
+                return ResourceManager.GetString("menu_item_file", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to راهنما.
+        /// </summary>
+        internal static string menu_item_help {
+            get {
+                return ResourceManager.GetString("menu_item_help", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to افتح مجلد الرسائل الخاصة.
+        /// </summary>
+        internal static string menu_item_open {
+            get {
+                return ResourceManager.GetString("menu_item_open", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to خيارات.
+        /// </summary>
+        internal static string menu_item_options {
+            get {
+                return ResourceManager.GetString("menu_item_options", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to مواضيع حديثة.
+        /// </summary>
+        internal static string menu_item_recent {
+            get {
+                return ResourceManager.GetString("menu_item_recent", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Settings.
+        /// </summary>
+        internal static string menu_item_settings {
+            get {
+                return ResourceManager.GetString("menu_item_settings", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to متاكد من الحذف.
+        /// </summary>
+        internal static string msg_confirm_remove {
+            get {
+                return ResourceManager.GetString("msg_confirm_remove", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to تم اضافة المنتدى.
+        /// </summary>
+        internal static string msg_forum_added_success {
+            get {
+                return ResourceManager.GetString("msg_forum_added_success", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to تمت العملية.
+        /// </summary>
+        internal static string msg_operation_completed {
+            get {
+                return ResourceManager.GetString("msg_operation_completed", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to متاكد من الحذف ؟.
+        /// </summary>
+        internal static string msg_remove_forum {
+            get {
+                return ResourceManager.GetString("msg_remove_forum", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized resource of type System.Byte[].
         /// </summary>
         internal static byte[] template {
             get {
                 object obj = ResourceManager.GetObject("template", resourceCulture);
                 return ((byte[])(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to تطبيق الإعدادات.
+        /// </summary>
+        internal static string text_applying_conf {
+            get {
+                return ResourceManager.GetString("text_applying_conf", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to مسح.
+        /// </summary>
+        internal static string text_clear {
+            get {
+                return ResourceManager.GetString("text_clear", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to متابعة.
+        /// </summary>
+        internal static string text_continue_anyway {
+            get {
+                return ResourceManager.GetString("text_continue_anyway", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to تاريخ.
+        /// </summary>
+        internal static string text_date {
+            get {
+                return ResourceManager.GetString("text_date", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to انتهى التحميل.
+        /// </summary>
+        internal static string text_download_complete {
+            get {
+                return ResourceManager.GetString("text_download_complete", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to انتهى التحميل.
+        /// </summary>
+        internal static string text_download_smilies_complete {
+            get {
+                return ResourceManager.GetString("text_download_smilies_complete", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to من.
+        /// </summary>
+        internal static string text_from {
+            get {
+                return ResourceManager.GetString("text_from", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to جاري التحميل.
+        /// </summary>
+        internal static string text_loading {
+            get {
+                return ResourceManager.GetString("text_loading", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to رمز الرسالة.
+        /// </summary>
+        internal static string text_msg_code {
+            get {
+                return ResourceManager.GetString("text_msg_code", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to جاري تحميل الرموز.
+        /// </summary>
+        internal static string text_open_forum_installation {
+            get {
+                return ResourceManager.GetString("text_open_forum_installation", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to فتح الرسائل الخاصة.
+        /// </summary>
+        internal static string text_open_pm {
+            get {
+                return ResourceManager.GetString("text_open_pm", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to من.
+        /// </summary>
+        internal static string text_out_of {
+            get {
+                return ResourceManager.GetString("text_out_of", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to مشاركة.
+        /// </summary>
+        internal static string text_posts {
+            get {
+                return ResourceManager.GetString("text_posts", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to تاريخ التسجيل .
+        /// </summary>
+        internal static string text_reg_date {
+            get {
+                return ResourceManager.GetString("text_reg_date", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to اعدادات.
+        /// </summary>
+        internal static string text_settings {
+            get {
+                return ResourceManager.GetString("text_settings", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to الخيارات.
+        /// </summary>
+        internal static string text_side_direction {
+            get {
+                return ResourceManager.GetString("text_side_direction", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to عنوان .
+        /// </summary>
+        internal static string text_title {
+            get {
+                return ResourceManager.GetString("text_title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to إلى.
+        /// </summary>
+        internal static string text_to {
+            get {
+                return ResourceManager.GetString("text_to", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to العضوية .
+        /// </summary>
+        internal static string text_userid {
+            get {
+                return ResourceManager.GetString("text_userid", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to الإصدار.
+        /// </summary>
+        internal static string text_version {
+            get {
+                return ResourceManager.GetString("text_version", resourceCulture);
             }
         }
     }
