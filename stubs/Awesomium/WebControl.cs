@@ -38,7 +38,15 @@ namespace Awesomium.Windows.Forms
             set
             {
                 _source = value;
-                _page.Text = value != null && value.IsFile && File.Exists(value.LocalPath) ? File.ReadAllText(value.LocalPath) : "";
+                if (value == null || !value.IsFile)
+                {
+                    _page.Text = "";
+                    return;
+                }
+                // "file:///" + an absolute Unix path parses with its first folder as the host; a
+                // browser reads it as that path.
+                string path = value.IsUnc || value.Host == "" ? value.LocalPath : "/" + value.Host + Uri.UnescapeDataString(value.AbsolutePath);
+                _page.Text = File.Exists(path) ? File.ReadAllText(path) : "";
             }
         }
     }

@@ -17,7 +17,7 @@ namespace PMessagesViewer.Tests
     {
         public static string Data(string name)
         {
-            return Path.Combine(Path.GetDirectoryName(typeof(Ui).Assembly.Location), "data", name);
+            return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", name);
         }
 
         /// <summary>
