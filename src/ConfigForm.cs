@@ -111,6 +111,7 @@ namespace PMessagesViewer
             Forum forum = new Forum(name, this.encoding_txt.Text, name, this.url_txt.Text, this.smilies_xpath_txt.Text, this.code_xpath_txt.Text, this.image_xpath_txt.Text, false);
             this.download_btn.Enabled = false;
             this.abort_btn.Enabled = true;
+            this.download_pb.Value = 0;
             this.progress_lbl.Text = this._langResMgr.GetString("lbl_downloading", this._cultInfo);
             Task.Run(() => this._smiliesManager.DownloadSmilies(forum)).ContinueWith(
                 t => this.downloadStarted(forum, t.Exception == null ? null : t.Exception.InnerException),
@@ -147,10 +148,11 @@ namespace PMessagesViewer
         {
             this.BeginInvoke(new Action(() =>
             {
+                // The downloads end on several threads, so their counts may come out of order.
                 this.download_pb.Maximum = e.Total;
-                this.download_pb.Value = Math.Min(e.Completed, e.Total);
-                this.progress_lbl.Text = String.Format("{0} {1} {2}", e.Completed, this._langResMgr.GetString("text_out_of", this._cultInfo), e.Total);
-                if (e.Completed >= e.Total)
+                this.download_pb.Value = Math.Max(this.download_pb.Value, e.Completed);
+                this.progress_lbl.Text = String.Format("{0} {1} {2}", this.download_pb.Value, this._langResMgr.GetString("text_out_of", this._cultInfo), e.Total);
+                if (this.download_pb.Value == e.Total)
                 {
                     this.abort_btn.Enabled = false;
                     this.progress_lbl.Text += " - " + this._langResMgr.GetString("text_download_smilies_complete", this._cultInfo);

@@ -9,7 +9,7 @@ namespace PMessagesViewer.Tests
 {
     public class ParserTests
     {
-        static readonly Dictionary<string, string> Texts = new Dictionary<string, string>
+        internal static readonly Dictionary<string, string> Texts = new Dictionary<string, string>
         {
             { "code_text", "Code" }, { "php_code_text", "PHP" }, { "spoiler_text", "Spoiler" }, { "view_post_text", "View Post" },
             { "quote_text", "Quote" }, { "original_post_by_text", "Originally Posted by" }, { "side_direction", "left" }
