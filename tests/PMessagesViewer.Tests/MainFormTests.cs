@@ -32,6 +32,17 @@ namespace PMessagesViewer.Tests
         }
 
         [Fact]
+        public void UnreadableConfigurationIsReportedAndEndsTheStart()
+        {
+            Ui.FirstStart();
+            File.WriteAllText(Path.Combine(Configurations.AppData, "config.xml"), "<Configurations>");
+            Splash1 splash = new Splash1();
+            var texts = Ui.Answering(DialogResult.OK, () => { splash.Show(); Ui.Until(() => splash.IsDisposed); });
+            Assert.StartsWith("فشل تحميل الإعدادات.", texts.Single());
+            Assert.False(splash.Config.HasInitialized);
+        }
+
+        [Fact]
         public void XmlFileNamedOnTheCommandLineShowsFoldersNewestFirst()
         {
             MainForm form = Ui.Main(Ui.FirstStart(), Ui.Data("export.xml"));
@@ -51,6 +62,7 @@ namespace PMessagesViewer.Tests
             Assert.Equal(2, Ui.Field<TabControl>(form, "folder_tabs_tc").TabCount);
             Assert.Equal(new[] { "سؤال", "تذكير" }, Rows(form, 0).Select(m => m.Title));
             Assert.Equal("[b]هل وصلت؟[/b]", Rows(form, 0)[0].Message);
+            Assert.Contains("member.php?action=getinfo&amp;username=علي", File.ReadAllText(Path.Combine(Configurations.AppData, "temp", "pm1.html")));
             form.Close();
         }
 

@@ -36,8 +36,8 @@ namespace PMessagesViewer.Tests
         public static MainForm Main(Configurations config, params string[] files)
         {
             MainForm form = new MainForm() { Config = config, StartupFiles = files };
-            form.Show();
-            Application.DoEvents();
+            // A box that a broken job opens is closed, so the test fails instead of hanging.
+            Answering(DialogResult.OK, () => { form.Show(); Application.DoEvents(); });
             return form;
         }
 
