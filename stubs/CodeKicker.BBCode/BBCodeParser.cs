@@ -150,23 +150,24 @@ namespace CodeKicker.BBCode
                     html.Append(HttpUtility.HtmlEncode(node.Raw));
                     continue;
                 }
-                StringBuilder content = new StringBuilder();
-                render(node.Children, content);
-                string open = fill(node.Tag.OpenTagTemplate, node, content.ToString());
-                string close = fill(node.Tag.CloseTagTemplate, node, content.ToString());
-                html.Append(open);
+                StringBuilder rendered = new StringBuilder();
+                render(node.Children, rendered);
+                string content = rendered.ToString();
+                string open = node.Tag.OpenTagTemplate;
+                string close = node.Tag.CloseTagTemplate;
+                string value = node.Value == null ? null : HttpUtility.HtmlEncode(node.Value);
+                foreach (BBAttribute attribute in node.Tag.Attributes)
+                {
+                    string placeholder = "${" + attribute.ID + "}";
+                    string filled = attribute.Name == "" ? attribute.ContentTransformer(value) : "";
+                    open = open.Replace(placeholder, filled);
+                    close = close.Replace(placeholder, filled);
+                }
+                html.Append(open.Replace("${content}", content));
                 if (node.Tag.AutoRenderContent)
                     html.Append(content);
-                html.Append(close);
+                html.Append(close.Replace("${content}", content));
             }
-        }
-
-        private static string fill(string template, Node node, string content)
-        {
-            string value = node.Value == null ? null : HttpUtility.HtmlEncode(node.Value);
-            foreach (BBAttribute attribute in node.Tag.Attributes)
-                template = template.Replace("${" + attribute.ID + "}", attribute.Name == "" ? attribute.ContentTransformer(value) : "");
-            return template.Replace("${content}", content);
         }
     }
 }
