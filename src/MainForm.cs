@@ -65,8 +65,9 @@ namespace PMessagesViewer
         private void dgv_RowStateChanged(object sender, DataGridViewRowStateChangedEventArgs e)
         {
             // Only a row whose state is exactly Selected, Displayed and Visible counts. Any extra
-            // or missing flag, and the -1 index of a row that is not in the grid, is ignored.
-            if (e.Row.Index == -1 || e.Row.State != (DataGridViewElementStates.Selected | DataGridViewElementStates.Displayed | DataGridViewElementStates.Visible))
+            // or missing flag, and the -1 index of a row that is not in the grid, is ignored, as is
+            // a row of a grid on a tab that is not shown, which is flagged Displayed all the same.
+            if (e.Row.Index == -1 || !e.Row.DataGridView.Visible || e.Row.State != (DataGridViewElementStates.Selected | DataGridViewElementStates.Displayed | DataGridViewElementStates.Visible))
                 return;
             DataGridView dgv = (DataGridView)sender;
             // DataSource is the PMessage[] that showFolders assigned, so the row index maps
@@ -571,6 +572,9 @@ namespace PMessagesViewer
                 grid.BorderStyle = BorderStyle.None;
                 grid.RowStateChanged += new DataGridViewRowStateChangedEventHandler(this.dgv_RowStateChanged);
                 grid.CellClick += new DataGridViewCellEventHandler(this.dgv_CellClick);
+                // A grid on a tab not shown yet has no handle; creating it now keeps its columns
+                // from being generated again, without the settings below, when the tab is shown.
+                IntPtr handle = grid.Handle;
                 // Columns are generated when DataSource is set, so the header and visibility
                 // changes must come after this line. Their indexes follow PMessage's property
                 // order.

@@ -51,6 +51,10 @@ namespace PMessagesViewer.Tests
             Assert.Equal(new[] { "رسالة أحدث", "مرحبا بك" }, Rows(form, 0).Select(m => m.Title));
             Assert.Equal(new[] { "تاريخ", "عنوان", "من", "إلى" },
                 Grid(form, 0).Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).Select(c => c.HeaderText));
+            tabs.SelectedIndex = 1;
+            Application.DoEvents();
+            Assert.Equal(new[] { "تاريخ", "عنوان", "من", "إلى" },
+                Grid(form, 1).Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).Select(c => c.HeaderText));
             Assert.Equal(Ui.Data("export.xml"), form.Config.GetRecent_Files()[0]);
             form.Close();
         }
