@@ -43,6 +43,11 @@ namespace PMessagesViewer.Tests
                 "<smilies xmlns=\"http://smilies-schema.example/Smilies\"><smiley title=\":cool:\" src=\"images/smilies/cool.gif\" /></smilies>"),
                 Configurations.GetInstantForum(), Texts);
             Assert.Equal("<b><img src=\"../instant/images/smilies/cool.gif\" border=\"0\" alt=\"\" title=\":cool:\" class=\"inlineimg\" /></b>", parser.ToHtml("[b]:cool:[/b]"));
+            // Neither an inserted image's title nor an entity (&quot;) is searched for smilies.
+            parser = new vbBBCodeParser(SmiliesFile("<smilies xmlns=\"http://smilies-schema.example/Smilies\"><smiley title=\":((\" src=\"cry.gif\" />" +
+                "<smiley title=\":(\" src=\"sad.gif\" /><smiley title=\";)\" src=\"wink.gif\" /></smilies>"), Configurations.GetInstantForum(), Texts);
+            Assert.Equal("<img src=\"../instant/cry.gif\" border=\"0\" alt=\"\" title=\":((\" class=\"inlineimg\" /> " +
+                "<img src=\"../instant/sad.gif\" border=\"0\" alt=\"\" title=\":(\" class=\"inlineimg\" /> &quot;ok&quot;)", parser.ToHtml(":(( :( \"ok\")"));
         }
 
         [Fact]
