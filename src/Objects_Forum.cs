@@ -141,9 +141,8 @@ namespace PMessagesViewer
                 Directory.CreateDirectory(dest_dir);
             //get a writer
             XmlSerializer writer = new XmlSerializer(typeof(smilies));
-            TextWriter serwriter = new StreamWriter(Path.Combine(dest_dir, Configurations.SMILIES_FILENAME));
-            writer.Serialize(serwriter, obj);
-            serwriter.Close();
+            using (TextWriter serwriter = new StreamWriter(Path.Combine(dest_dir, Configurations.SMILIES_FILENAME)))
+                writer.Serialize(serwriter, obj);
 
             downloadSmilies(vburl, obj, dest_dir);
 
@@ -157,9 +156,9 @@ namespace PMessagesViewer
             if (!File.Exists(filename))
                 return;
             XmlSerializer writer = new XmlSerializer(typeof(smilies));
-            TextReader serreader = new StreamReader(filename);
-            smilies obj = (smilies)writer.Deserialize(serreader);
-            serreader.Close();
+            smilies obj;
+            using (TextReader serreader = new StreamReader(filename))
+                obj = (smilies)writer.Deserialize(serreader);
 
             //cancel downloads and then delete everything
             CancelDownloads();
@@ -220,7 +219,7 @@ namespace PMessagesViewer
                 //Download asynchrously
                 WebClient local_client = new WebClient();
                 local_client.DownloadFileCompleted += new AsyncCompletedEventHandler(Completed);
-                local_client.DownloadFileAsync(new Uri(String.Concat(forum_vburl,"/",s.smiley[i].src)), output_filename);
+                local_client.DownloadFileAsync(new Uri(String.Concat(forum_vburl,"/",s.smiley[i].src)), output_filename, output_filename);
                 _webDownloaders.Add(local_client);
             }
         }
@@ -228,6 +227,10 @@ namespace PMessagesViewer
         private void Completed(object sender, AsyncCompletedEventArgs e)
         {
             _webDownloaders.Remove((WebClient)sender);
+            ((WebClient)sender).Dispose();
+            // A failed or cancelled download leaves no file that the next one would take as done.
+            if ((e.Error != null || e.Cancelled) && File.Exists((string)e.UserState))
+                File.Delete((string)e.UserState);
             DownloadCompleteEventArgs e1 = new DownloadCompleteEventArgs();
             e1.Total = _total_downloads;
             e1.Completed = countIncrement();
