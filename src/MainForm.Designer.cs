@@ -88,7 +88,7 @@ namespace PMessagesViewer
             this.open_toolStripMenuItem.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.O)));
             this.open_toolStripMenuItem.Size = new System.Drawing.Size(155, 22);
             this.open_toolStripMenuItem.Text = "&Open...";
-            this.open_toolStripMenuItem.Click += new System.EventHandler(this.browse_btn_Click);
+            this.open_toolStripMenuItem.Click += new System.EventHandler(this.open_toolStripMenuItem_Click);
             // 
             // recentToolStripMenuItem
             // 
@@ -125,7 +125,7 @@ namespace PMessagesViewer
             this.exit_ToolStripMenuItem.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Alt | System.Windows.Forms.Keys.F4)));
             this.exit_ToolStripMenuItem.Size = new System.Drawing.Size(155, 22);
             this.exit_ToolStripMenuItem.Text = "E&xit";
-            this.exit_ToolStripMenuItem.Click += new System.EventHandler(this.close_ToolStripMenuItem_Click);
+            this.exit_ToolStripMenuItem.Click += new System.EventHandler(this.exit_ToolStripMenuItem_Click);
             // 
             // help_ToolStripMenuItem
             // 
@@ -192,7 +192,7 @@ namespace PMessagesViewer
             this.Name = "MainForm";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Private Messages reader";
-            this.Load += new System.EventHandler(this.Form1_Load);
+            this.Load += new System.EventHandler(this.MainForm_Load);
             this.menuStrip1.ResumeLayout(false);
             this.menuStrip1.PerformLayout();
             this.splitContainer1.Panel1.ResumeLayout(false);

@@ -44,7 +44,7 @@ namespace PMessagesViewer
             InitializeComponent();
         }
 
-        private void Form1_Load(object sender, EventArgs e)
+        private void MainForm_Load(object sender, EventArgs e)
         {
             // Subscribed before the first apply, so every later configuration change re-runs it.
             this.Config.OnUpdate += new UpdateHandler(applyConfigurations);
@@ -55,7 +55,7 @@ namespace PMessagesViewer
 
         # region Events
 
-        private void browse_btn_Click(object sender, EventArgs e)
+        private void open_toolStripMenuItem_Click(object sender, EventArgs e)
         {
             if (this.openFileDialog1.ShowDialog() == DialogResult.Cancel)
                 return;
@@ -94,7 +94,7 @@ namespace PMessagesViewer
             this.splitContainer1.Panel2Collapsed = false;
         }
 
-        private void close_ToolStripMenuItem_Click(object sender, EventArgs e)
+        private void exit_ToolStripMenuItem_Click(object sender, EventArgs e)
         {
             this.Close();
         }
@@ -195,7 +195,7 @@ namespace PMessagesViewer
             {
                 for (int i = this.recentToolStripMenuItem.DropDownItems.Count - 2, j = 0; j < i; j++)
                 {
-                    this.recentToolStripMenuItem.DropDownItems[j].Click -= fileToolStripMenuItem_Click;
+                    this.recentToolStripMenuItem.DropDownItems[j].Click -= recentFileToolStripMenuItem_Click;
                 }
             }
             this.recentToolStripMenuItem.DropDownItems.Clear();
@@ -204,7 +204,7 @@ namespace PMessagesViewer
                 // At most ten recent files are listed, however many are stored.
                 for(int i = 0; i < recent_files.Length && i < 10; i++)
                 {
-                    this.recentToolStripMenuItem.DropDownItems.Add(recent_files[i], null, this.fileToolStripMenuItem_Click);
+                    this.recentToolStripMenuItem.DropDownItems.Add(recent_files[i], null, this.recentFileToolStripMenuItem_Click);
                 }
                 this.recentToolStripMenuItem.Enabled = true;
             }
@@ -231,7 +231,7 @@ namespace PMessagesViewer
             Config.SaveChanges();
         }
 
-        private void fileToolStripMenuItem_Click(object sender, EventArgs e)
+        private void recentFileToolStripMenuItem_Click(object sender, EventArgs e)
         {
             ToolStripItem menu = sender as ToolStripItem;
             // Recent items carry the file path as their text.
