@@ -68,9 +68,9 @@ namespace PMessagesViewer
         private void apply_btn_Click(object sender, EventArgs e)
         {
             foreach (Language language in this.Config.Languages)
-                language.IsDefault = (object)language == this.language_cb.SelectedItem;
+                language.IsDefault = language == this.language_cb.SelectedItem;
             foreach (Forum forum in this.Config.Forums)
-                forum.IsDefault = (object)forum == this.forums_cb.SelectedItem;
+                forum.IsDefault = forum == this.forums_cb.SelectedItem;
             this._cultInfo = new CultureInfo(this.Config.GetDefaultLanguage().Code);
             this.Config.SaveChanges();
         }

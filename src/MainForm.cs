@@ -135,16 +135,16 @@ namespace PMessagesViewer
             this._langResMgr = new ResourceManager("PMessagesViewer.Resources.Lang", Assembly.GetExecutingAssembly());
             
             // Controls layout direction and alignment:
-            bool sholdBeRTL = this._langResMgr.GetString("app_dir", this._cultInfo) == "rtl";
+            bool shouldBeRTL = this._langResMgr.GetString("app_dir", this._cultInfo) == "rtl";
             bool isRTL = this.RightToLeft == RightToLeft.Yes;
             // The web control is rebuilt only when the layout direction actually flips. Only
             // Source, Location, Dock and Anchor carry over from the old control, and the popup
             // handler moves with it. The old control is disposed only after the new one is in the
             // panel.
-            if (isRTL != sholdBeRTL)
+            if (isRTL != shouldBeRTL)
             {
-                this.RightToLeft = sholdBeRTL ? RightToLeft.Yes : RightToLeft.No;
-                this.RightToLeftLayout = sholdBeRTL;
+                this.RightToLeft = shouldBeRTL ? RightToLeft.Yes : RightToLeft.No;
+                this.RightToLeftLayout = shouldBeRTL;
                 splitContainer1.Panel2.Controls.Remove(this.webControl1);
                 this.webControl1.ShowCreatedWebView -= new ShowCreatedWebViewEventHandler(this.Awesomium_Windows_Forms_WebControl_ShowCreatedWebView);
                 var oldWebControl = this.webControl1;
@@ -160,7 +160,7 @@ namespace PMessagesViewer
 
             // Controls Texts:
             this.Text = this._langResMgr.GetString("app_title", this._cultInfo);
-            this.folder_tabs_tc.RightToLeftLayout = sholdBeRTL;
+            this.folder_tabs_tc.RightToLeftLayout = shouldBeRTL;
             this.file_ToolStripMenuItem.Text = this._langResMgr.GetString("menu_item_file", this._cultInfo);
             this.open_toolStripMenuItem.Text = this._langResMgr.GetString("menu_item_open", this._cultInfo);
             this.exit_ToolStripMenuItem.Text = this._langResMgr.GetString("menu_item_exit", this._cultInfo);
@@ -367,8 +367,8 @@ namespace PMessagesViewer
             // Inline schema. The root privatemessages holds one or more folder elements, each with
             // a required name. Each folder holds one or more privatemessage, whose six children
             // must appear in this exact order, and fromuserid must be an integer.
-            String XmlizedString = "<?xml version=\"1.0\"?><xs:schema xmlns:xs=\"http://www.w3.org/2001/XMLSchema\"><xs:element name=\"datestamp\" type=\"xs:string\"/><xs:element name=\"title\" type=\"xs:string\"/><xs:element name=\"fromuser\" type=\"xs:string\"/><xs:element name=\"fromuserid\" type=\"xs:integer\"/><xs:element name=\"touser\" type=\"xs:string\"/><xs:element name=\"message\" type=\"xs:string\"/><xs:attribute name=\"name\" type=\"xs:string\"/><xs:element name=\"privatemessage\"><xs:complexType><xs:sequence><xs:element ref=\"datestamp\" /><xs:element ref=\"title\" /><xs:element ref=\"fromuser\" /><xs:element ref=\"fromuserid\" /><xs:element ref=\"touser\" /><xs:element ref=\"message\" /></xs:sequence></xs:complexType></xs:element><xs:element name=\"folder\"><xs:complexType><xs:sequence><xs:element ref=\"privatemessage\" maxOccurs=\"unbounded\" /></xs:sequence><xs:attribute ref=\"name\" use=\"required\" /></xs:complexType></xs:element><xs:element name=\"privatemessages\"><xs:complexType><xs:sequence><xs:element ref=\"folder\" maxOccurs=\"unbounded\"/></xs:sequence></xs:complexType></xs:element></xs:schema>";
-            XmlTextReader xsdtr = new XmlTextReader(new StringReader(XmlizedString));
+            String schema = "<?xml version=\"1.0\"?><xs:schema xmlns:xs=\"http://www.w3.org/2001/XMLSchema\"><xs:element name=\"datestamp\" type=\"xs:string\"/><xs:element name=\"title\" type=\"xs:string\"/><xs:element name=\"fromuser\" type=\"xs:string\"/><xs:element name=\"fromuserid\" type=\"xs:integer\"/><xs:element name=\"touser\" type=\"xs:string\"/><xs:element name=\"message\" type=\"xs:string\"/><xs:attribute name=\"name\" type=\"xs:string\"/><xs:element name=\"privatemessage\"><xs:complexType><xs:sequence><xs:element ref=\"datestamp\" /><xs:element ref=\"title\" /><xs:element ref=\"fromuser\" /><xs:element ref=\"fromuserid\" /><xs:element ref=\"touser\" /><xs:element ref=\"message\" /></xs:sequence></xs:complexType></xs:element><xs:element name=\"folder\"><xs:complexType><xs:sequence><xs:element ref=\"privatemessage\" maxOccurs=\"unbounded\" /></xs:sequence><xs:attribute ref=\"name\" use=\"required\" /></xs:complexType></xs:element><xs:element name=\"privatemessages\"><xs:complexType><xs:sequence><xs:element ref=\"folder\" maxOccurs=\"unbounded\"/></xs:sequence></xs:complexType></xs:element></xs:schema>";
+            XmlTextReader xsdtr = new XmlTextReader(new StringReader(schema));
             XmlReaderSettings xrs = new XmlReaderSettings();
             xrs.Schemas.Add("", xsdtr);
             xrs.ValidationType = ValidationType.Schema;
@@ -606,7 +606,7 @@ namespace PMessagesViewer
                 isInstantForum = true;
             }
 
-            String smfilyPath = Path.Combine(Configurations.AppData, current.Theme_Dir, Configurations.SMILIES_FILENAME);
+            String smiliesPath = Path.Combine(Configurations.AppData, current.Theme_Dir, Configurations.SMILIES_FILENAME);
             Dictionary<String, String> bbcodeTexts =
                 new Dictionary<string, string>()
                 {
@@ -624,7 +624,7 @@ namespace PMessagesViewer
                 // A smilies file that cannot be parsed or fails validation lets the user continue
                 // without smilies or quit. Any other error falls back to no smilies without
                 // asking.
-                this._bbcodeParser = new vbBBCodeParser(smfilyPath, current, bbcodeTexts);
+                this._bbcodeParser = new vbBBCodeParser(smiliesPath, current, bbcodeTexts);
             }
             catch (XmlException)
             {

@@ -112,22 +112,22 @@ namespace PMessagesViewer
             //Increase limit to allow multiple simultaneous downloads
             System.Net.ServicePointManager.DefaultConnectionLimit = 50;//50 simulatneous downloads per host
 
-            Encoding ENCODING = Encoding.GetEncoding(forum.Text_Encoding);
+            Encoding encoding = Encoding.GetEncoding(forum.Text_Encoding);
             HtmlWeb htmlDL = new HtmlWeb();
             //Trim url
             string vburl = forum.VBUrl.TrimEnd('/');
-            Uri smilies = new Uri(vburl + smilies_path);
-            htmlDL.OverrideEncoding = ENCODING;
-            HtmlDocument HDocument = htmlDL.Load(smilies.AbsoluteUri);
-            HtmlNodeCollection Collection = HDocument.DocumentNode.SelectNodes(forum.Smilies_XPath);
+            Uri smilies_url = new Uri(vburl + smilies_path);
+            htmlDL.OverrideEncoding = encoding;
+            HtmlDocument document = htmlDL.Load(smilies_url.AbsoluteUri);
+            HtmlNodeCollection smiley_nodes = document.DocumentNode.SelectNodes(forum.Smilies_XPath);
             smilies obj = new smilies();
-            if (Collection == null)
+            if (smiley_nodes == null)
                 throw new InvalidXPathException("Invalid XPath for smiley");
 
-            for (int i = 0; i < Collection.Count; i++)
+            for (int i = 0; i < smiley_nodes.Count; i++)
             {
-                HtmlNode code_node = Collection[i].SelectSingleNode(forum.Smilies_Code_XPath);
-                HtmlNode image_node = Collection[i].SelectSingleNode(forum.Smilies_Image_XPath);
+                HtmlNode code_node = smiley_nodes[i].SelectSingleNode(forum.Smilies_Code_XPath);
+                HtmlNode image_node = smiley_nodes[i].SelectSingleNode(forum.Smilies_Image_XPath);
                 if (code_node == null || image_node == null || image_node.Attributes["src"] == null)
                     throw new InvalidXPathException("Invalid XPath for smiley");
                 obj.smiley.Add(new smiley(
@@ -139,10 +139,10 @@ namespace PMessagesViewer
             string dest_dir = Path.Combine(Configurations.AppData, forum.Theme_Dir);
             if (!Directory.Exists(dest_dir))
                 Directory.CreateDirectory(dest_dir);
-            //get a writer
-            XmlSerializer writer = new XmlSerializer(typeof(smilies));
+            //get a serializer
+            XmlSerializer serializer = new XmlSerializer(typeof(smilies));
             using (TextWriter serwriter = new StreamWriter(Path.Combine(dest_dir, Configurations.SMILIES_FILENAME)))
-                writer.Serialize(serwriter, obj);
+                serializer.Serialize(serwriter, obj);
 
             downloadSmilies(vburl, obj, dest_dir);
 
@@ -155,10 +155,10 @@ namespace PMessagesViewer
             string filename = Path.Combine(dest_dir, Configurations.SMILIES_FILENAME);
             if (!File.Exists(filename))
                 return;
-            XmlSerializer writer = new XmlSerializer(typeof(smilies));
+            XmlSerializer serializer = new XmlSerializer(typeof(smilies));
             smilies obj;
             using (TextReader serreader = new StreamReader(filename))
-                obj = (smilies)writer.Deserialize(serreader);
+                obj = (smilies)serializer.Deserialize(serreader);
 
             //cancel downloads and then delete everything
             CancelDownloads();

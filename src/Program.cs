@@ -12,10 +12,10 @@ namespace PMessagesViewer
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            Splash1 undoable_splash = new Splash1();
-            Application.Run(undoable_splash);
-            if (undoable_splash != null && undoable_splash.Config.HasInitialized)
-                Application.Run(new MainForm() { Config = undoable_splash.Config, StartupFiles = param });
+            Splash1 splash = new Splash1();
+            Application.Run(splash);
+            if (splash.Config.HasInitialized)
+                Application.Run(new MainForm() { Config = splash.Config, StartupFiles = param });
             WebCore.Shutdown();
         }
     }
